@@ -78,7 +78,7 @@ public class Spawner : MonoBehaviour
         Star clone;
         // Each clone gets the shared score controller, since prefabs cannot hold a scene
         // reference.
-        clone = Instantiate(star, transform.position, Quaternion.identity) as Star;
+        clone = Instantiate(star, transform.position, Quaternion.identity);
         clone.scrController = scoreController;
     }
 
@@ -89,13 +89,13 @@ public class Spawner : MonoBehaviour
         if(randVal >= 0.0f && randVal < 0.25f) 
         {
             BlueCube clone;
-            clone = Instantiate(blueCube, transform.position, Quaternion.identity) as BlueCube;
+            clone = Instantiate(blueCube, transform.position, Quaternion.identity);
             clone.scrController = scoreController;
         } 
         else if(randVal >= 0.25)
         {
             Star clone;
-            clone = Instantiate(star, transform.position, Quaternion.identity) as Star;
+            clone = Instantiate(star, transform.position, Quaternion.identity);
             clone.scrController = scoreController;
         }
     }
@@ -106,19 +106,19 @@ public class Spawner : MonoBehaviour
         if(randVal >= 0.0f && randVal < 0.25f) 
         {
             BlueCube clone;
-            clone = Instantiate(blueCube, transform.position, Quaternion.identity) as BlueCube;
+            clone = Instantiate(blueCube, transform.position, Quaternion.identity);
             clone.scrController = scoreController;
         } 
         else if(randVal >= 0.25 && randVal < 0.95f)
         {
             Star clone;
-            clone = Instantiate(star, transform.position, Quaternion.identity) as Star;
+            clone = Instantiate(star, transform.position, Quaternion.identity);
             clone.scrController = scoreController;
         }
         else if(randVal >= 0.95)
         {
             PurpleBomb clone;
-            clone = Instantiate(purpleBomb, transform.position, Quaternion.identity) as PurpleBomb;
+            clone = Instantiate(purpleBomb, transform.position, Quaternion.identity);
             clone.scrController = scoreController;
         }
     }
